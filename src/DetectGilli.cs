@@ -6,12 +6,11 @@ public class DetectGilli : BroadcasterAndReciever {
 	public int GoldenGilis;
 
 	/// <summary>
-	/// Tag comparison is case-sensitive, so only "Gilli" counts. Listeners receive this object's
-	/// GoldenGilis value.
+	/// Only the gilli counts. Listeners receive this object's GoldenGilis value.
 	/// </summary>
 	void OnTriggerEnter(Collider col){
 
-		if (col.tag == "Gilli") {
+		if (col.tag == "gilli") {
 			EventSys.OnGoldenGilliHit.Invoke (GoldenGilis);
 		}
 

@@ -823,7 +823,7 @@ public class GameManager : BroadcasterAndReciever
     IEnumerator WaitShowAd()
     {
         // The panel only appears when an interstitial is loaded. ShowInterstitial is still called
-        // after 3 seconds either way.
+        // after 3 seconds either way, then the GameOver scene is loaded.
         if (UnitySingletonPersistent<TalvaZaMonetization>.Instance._interstitial.IsLoaded())
         {
             ShowAdPanel.SetActive(true);
@@ -832,5 +832,6 @@ public class GameManager : BroadcasterAndReciever
         yield return new WaitForSecondsRealtime(3);
         ShowAdPanel.SetActive(false);
         UnitySingletonPersistent<TalvaZaMonetization>.Instance.ShowInterstitial();
+        Singleton.Instance.LoadLevel(Singleton.Scenes.GameOver.ToString());
     }
 }

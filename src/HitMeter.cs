@@ -108,16 +108,13 @@ public class HitMeter : BroadcasterAndReciever {
 
     void Hit()
     {
-        // The second OnComplete call replaces the first callback, so only the ground check and hit
-        // event run when the camera move ends.
+        // When the camera move ends: slow motion, then the ground check and hit event.
         MainCamera.transform.DOMove(new Vector3(-28.06206f, 24.3f, 111.1f), 0.2f).OnComplete(() =>{
             UnitySingleton<TempSoundManager>.Instance.PlaySlowMotionSound();
             GilliTransform.transform.DORotate(Vector3.forward*-30,0.1f).SetLoops(-1,LoopType.Yoyo).SetEase(Ease.Linear);
             DOTween.timeScale = (1);
             Time.timeScale = 0.3f;
-        }).OnComplete(()=>
-        {
-            
+
             // A peg that already touched ground cannot be struck.
             if (!Gilli.IsTouchGround)
             {

@@ -92,11 +92,12 @@ public class PlayFabManager : BroadcasterAndRecieverSingletonPersistent<PlayFabM
                 GameDataManager.Instance.Gamedata.CurrentScore = retrievedData.CurrentScore;
                 GameDataManager.Instance.Gamedata.LastTimeSelectedPlayer = retrievedData.LastTimeSelectedPlayer;
                 GameDataManager.Instance.Gamedata.GolodenGillis = retrievedData.GolodenGillis;
-                GameDataManager.Instance.Gamedata.CurrentScore = retrievedData.CurrentScore;
+                GameDataManager.Instance.Gamedata.HighScores = retrievedData.HighScores;
                 GameDataManager.Instance.Gamedata.LastTimeSelectedStick = retrievedData.LastTimeSelectedStick;
-                // The selected stick is also pushed to the Singleton so the chosen stick is
-                // applied.
+                // The selected stick and character are also pushed to the Singleton so the chosen
+                // ones are applied.
                 Singleton.Instance.SelectedStick = GameDataManager.Instance.Gamedata.LastTimeSelectedStick;
+                Singleton.Instance.SelectedCharacter = GameDataManager.Instance.Gamedata.LastTimeSelectedPlayer;
      
                 GameDataManager.Instance.Gamedata.IsMetal = retrievedData.IsMetal;
                 GameDataManager.Instance.Gamedata.IsFire = retrievedData.IsFire;

@@ -512,14 +512,13 @@ public class UIEventManager : BroadcasterAndReciever
         if (ge != null)
         {
             Price.text = "UNLOCK";
-            // Any unlocked ground sets both IsStadiumUnlocked and IsStreetUnlocked, whichever
-            // ground it is.
+            // An unlocked ground sets only its own flag.
             if (ge.UnlockStatus)
             {
                 EnvUnlockButton.SetActive(false);
                 LockImageStadium.SetActive(false);
-                GameDataManager.Instance.Gamedata.IsStadiumUnlocked = true;
-                GameDataManager.Instance.Gamedata.IsStreetUnlocked = true;
+                GameDataManager.Instance.Gamedata.IsStadiumUnlocked |= ge.name == Singleton.Environment.Stadium.ToString();
+                GameDataManager.Instance.Gamedata.IsStreetUnlocked |= ge.name == Singleton.Environment.Street.ToString();
             }
             else
             {
@@ -1039,6 +1038,17 @@ public class UIEventManager : BroadcasterAndReciever
         BuyButton.onClick.AddListener(ClickSound);
 		BuyButton.onClick.AddListener (UnlockCharacter);
 	}
+
+    /// <summary>
+    /// A mode page's lock button: the ModeBuyButton then runs UnlockMode for this mode name.
+    /// </summary>
+    public void UnlockModeEvent(string mode)
+    {
+        Singleton.WantToUnlockMode = mode;
+        BuyButton.gameObject.SetActive(false);
+        ModeBuyButton.SetActive(true);
+        ConfimationPanel.SetActive(true);
+    }
 
     public void UnlockEnviornmentEvent()
     {

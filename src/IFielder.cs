@@ -1,0 +1,6 @@
+/// <summary>
+/// Marks a fielder; nothing calls through it.
+/// </summary>
+public interface IFielder
+{
+}

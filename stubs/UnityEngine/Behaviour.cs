@@ -1,0 +1,29 @@
+// Stand-in for UnityEngine.Behaviour: a component that can be enabled and disabled.
+namespace UnityEngine
+{
+    public class Behaviour : Component
+    {
+        private bool _enabled = true;
+
+        public bool enabled
+        {
+            get => _enabled;
+            set
+            {
+                if (_enabled == value)
+                {
+                    return;
+                }
+                _enabled = value;
+                EngineHost.EnabledChanged(this);
+            }
+        }
+
+        public bool isActiveAndEnabled => _enabled && !_destroyed && gameObject.activeInHierarchy;
+
+        internal void SetEnabledSilently(bool value)
+        {
+            _enabled = value;
+        }
+    }
+}
