@@ -69,19 +69,19 @@ public static class Host
         EngineHost.Frame();
     }
 
-    /// <summary>Drags the active Slider on the object named name to value, then runs a frame.</summary>
+    /// <summary>Drags the active, interactable Slider on the object named name to value, then runs a frame.</summary>
     public static bool Slide(string name, float value)
     {
         foreach (var slider in UnityEngine.Object.FindObjectsOfType<Slider>())
         {
-            if (slider.gameObject.name == name && slider.isActiveAndEnabled)
+            if (slider.gameObject.name == name && slider.isActiveAndEnabled && slider.interactable)
             {
                 slider.value = value;
                 EngineHost.Frame();
                 return true;
             }
         }
-        Console.WriteLine("no active slider named " + name);
+        Console.WriteLine("no active, interactable slider named " + name);
         return false;
     }
 
