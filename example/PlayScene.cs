@@ -20,17 +20,18 @@ public static class PlayScene
         bool singleWicket = GameDataManager.Instance.GameSetting.ChallengeMode == Singleton.Mode.SingleWicket.ToString();
 
         // The world.
-        var ground = SceneKit.Make("Ground", null, new Vector3(GilliStart.x, GroundTop - 0.5f, -100f), "ground");
-        SceneKitPlay.Box(ground, new Vector3(1200f, 1f, 1200f), Vector3.zero);
+        // Thick, so that no strike or throw sinks past its middle in one physics step and is pushed out underneath.
+        var ground = SceneKit.Make("Ground", null, new Vector3(GilliStart.x, GroundTop - 50f, -100f), "ground");
+        SceneKitPlay.Box(ground, new Vector3(1200f, 100f, 1200f), Vector3.zero);
         SceneKit.Make("HomePoint", null, new Vector3(GilliStart.x, GroundTop, GilliStart.z));
         var gilli = BuildGilli();
 
-        // Cameras: the main rig with its MainCamera child, the pivot the hit pulls in, the camera that follows the gilli.
-        var mainCam = SceneKit.Make("MainCam", null, new Vector3(-10.1f, -9.6f, 160f));
+        // Cameras: the pivot the hit pulls in and turns, holding the main rig with its MainCamera child; the camera that follows the gilli.
+        var camEffect = SceneKit.Make("CamEffect", null, CamEffectPos);
+        var mainCam = SceneKit.Make("MainCam", camEffect.transform, new Vector3(-10.1f, -9.6f, 160f) - CamEffectPos);
         var mainCamera = SceneKit.Make("MainCamera", mainCam.transform, Vector3.zero, "MainCamera");
         mainCamera.AddComponent<Camera>();
         mainCamera.AddComponent<AudioListener>();
-        var camEffect = SceneKit.Make("CamEffect", null, CamEffectPos);
         var secondaryCam = SceneKit.Make("SecondaryCam", null, GilliStart + new Vector3(0f, 3f, 8f)).AddComponent<Camera>();
 
         // Fielders first, so that on the first strike's landing they stop before GameManager starts the danda camera.
@@ -138,7 +139,7 @@ public static class PlayScene
         gm.hand = hand.gameObject;
         gm.Hud = hud;
         gm.LateOrEarlyInfo = SceneKit.MakeText("LateOrEarlyInfo", canvas.transform, "", false);
-        gm.MainCam = mainCam;
+        gm.MainCam = mainCamera;
         gm.SecondryCam = secondaryCam.gameObject;
         gm.ScoretoCheck = 100;
         gm.RewardGillis = 10;
@@ -312,6 +313,7 @@ public static class PlayScene
         var script = arrow.AddComponent<Arrow>();
         script.Gillis = new List<GameObject>(SceneKitPlay.Sticks(arrow.transform));
         script.time = 2f;
+        script.Isactive = true;
         script.firstStop = GroundTop + 20f;
         script.SecondStop = GroundTop + 22f;
         script.HitChallangePos = Ground(offsets[1] + new Vector3(0f, 24f, 0f));

@@ -27,6 +27,16 @@ public class PlayTests : GameTest
         Assert.True(float.Parse(landed, CultureInfo.InvariantCulture) > 100);
         Assert.Equal(((int)float.Parse(landed, CultureInfo.InvariantCulture) / 4).ToString(), Shown("ScoreText"));
         Assert.Equal(3, Tries);
+
+        // A full strike late in the window lands on the ground, not through it.
+        landed = null;
+        Assert.True(WaitFor(() => GilliAt.z == 140, 6));
+        Host.Wait(1);
+        Tap();
+        Strike(1000, 2.3f);
+        Assert.True(WaitFor(() => landed != null, 12));
+        Assert.InRange(float.Parse(landed, CultureInfo.InvariantCulture), 300f, 600f);
+        Assert.InRange(GilliAt.y, -12f, -11f);
     }
 
     [Fact]
@@ -108,7 +118,7 @@ public class PlayTests : GameTest
     [Fact]
     public void Job17_BonusRoundAfterEnoughStrikesSendsEvenAWeakStrikeFar()
     {
-        Play();
+        Play("Stadium", saved: new { IsStadiumUnlocked = true });
         for (int turn = 0; turn < 3; turn++)
         {
             Turn(Mid);
@@ -119,6 +129,8 @@ public class PlayTests : GameTest
         Turn(Weak);
         Host.Wait(6);
         Assert.True(GilliAt.z < -100);
+        // Pushed down by the boundary, it stays on the ground and is fielded back for the next turn.
+        Assert.True(WaitFor(() => GilliAt.z == 140, 30));
     }
 
     [Fact]
@@ -127,6 +139,7 @@ public class PlayTests : GameTest
         Play(saved: new { ISDandaAnimPlayed = false });
         Turn(Mid);
         Assert.True(WaitFor(() => Active("DandaContainer"), 12));
+        Assert.NotNull(Camera.main);
         Assert.True((bool)Saved["ISDandaAnimPlayed"]);
         Assert.True(WaitFor(() => Active("btnSkipAnim"), 4));
         Host.Wait(3.5f);
@@ -228,6 +241,7 @@ public class PlayTests : GameTest
     public void Job22_ChallengeModesRestartTheTurnRightAfterAStrike(string mode, string coins)
     {
         Play(mode: mode);
+        Assert.True(Active("Arrow"));
         Turn(Strong);
         Assert.True(WaitFor(() => GilliAt.z < -100, 12));
         Assert.True(WaitFor(() => GilliAt.z == 140, 4));
@@ -241,6 +255,8 @@ public class PlayTests : GameTest
     {
         Play();
         var view = Find("MainCam").transform;
+        var camera = Find("MainCamera").transform;
+        var home = new Vector3(-10.1f, -9.6f, 145.1f);
         var bar = Object.FindObjectOfType<CameraController>().HitBar;
         Assert.True(Host.Slide("CamSlider", -200));
         Assert.Equal(160f, view.eulerAngles.y, 1);
@@ -250,14 +266,19 @@ public class PlayTests : GameTest
         Assert.Equal(new Vector3(88f, -106f, 0f), bar.localPosition);
 
         Turn(Mid);
+        Assert.True(Vector3.Distance(home, camera.position) < 0.01f);
         Host.Wait(2);
         Assert.False(Active("MainCamera"));
+        // The hit's dolly and side view move the main camera with CamEffect.
+        Assert.True(Vector3.Distance(home, camera.position) > 1);
         var follower = Find("SecondaryCam").transform;
         var offset = follower.position - GilliAt;
         Host.Wait(1);
         Assert.Equal(offset, follower.position - GilliAt);
         Assert.True(WaitFor(() => Active("MainCamera"), 16));
         Assert.False(Active("SecondaryCam"));
+        Host.Wait(2.1f);
+        Assert.True(Vector3.Distance(home, camera.position) < 0.01f);
     }
 
     [Theory]
