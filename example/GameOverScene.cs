@@ -41,6 +41,7 @@ public static class GameOverScene
             SceneKit.MakeImage("Cup" + i, row.transform, false);
         }
         var tab = SceneKit.MakeUI("PositionTab", board.transform, false);
+        board.gameObject.AddComponent<LeaderboardView>().Rows = content.transform;
         var topScorer = board.gameObject.AddComponent<TopScorer>();
         topScorer.Parent = content.transform;
         topScorer.PositionTab = tab;
@@ -55,7 +56,6 @@ public static class GameOverScene
         });
         manager.LeaderboardButton = SceneKit.MakeButton("Leaderboard", gameover.transform, "Leaderboard", () =>
         {
-            SceneKit.FillLeaderboard(content.transform);
             manager.ShowLeaderboard();
             manager.SetLeaderboardPos();
             board.gameObject.SetActive(true);

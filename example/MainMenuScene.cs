@@ -293,6 +293,7 @@ public static class MainMenuScene
         var scorer = board.AddComponent<TopScorer>();
         ui.Parent = MakeUI("LeaderboardContent", board.transform).transform;
         scorer.Parent = ui.Parent;
+        board.AddComponent<LeaderboardView>().Rows = ui.Parent;
         scorer.Cups = new Sprite[5];
         for (int i = 0; i < 5; i++)
         {
@@ -308,7 +309,7 @@ public static class MainMenuScene
         scorer.name = MakeText("MyName", scorer.PositionTab.transform);
         scorer.Score = MakeText("MyScore", scorer.PositionTab.transform);
         MakeButton("CloseLeaderboard", board.transform, null, Closes(ui, board));
-        ui.LeaderboardButton = MakeButton("Leaderboard", home, null, Calls(ui.ClickSound, () => FillLeaderboard(ui.Parent), Shows(board), ui.SetLeaderboardPos));
+        ui.LeaderboardButton = MakeButton("Leaderboard", home, null, Calls(ui.ClickSound, Shows(board), ui.SetLeaderboardPos));
     }
 
     static void BuildAboutAndHowToPlay(UIEventManager ui, Transform canvas)

@@ -78,22 +78,6 @@ public static class SceneKit
         return source;
     }
 
-    /// <summary>
-    /// Writes the cloud service's last leaderboard (best first) into rows of rank, name, score and
-    /// cup, as the service's own leaderboard view would; rows past its end show "-".
-    /// </summary>
-    public static void FillLeaderboard(Transform content)
-    {
-        var entries = OnlineServices.Leaderboard;
-        for (int i = 0; i < content.childCount; i++)
-        {
-            var row = content.GetChild(i);
-            bool filled = i < entries.Count;
-            row.GetChild(1).GetComponent<Text>().text = filled ? entries[i].DisplayName : "-";
-            row.GetChild(2).GetComponent<Text>().text = filled ? entries[i].StatValue.ToString() : "-";
-        }
-    }
-
     static AudioMixerGroup Group(string name)
     {
         var group = new AudioMixerGroup();

@@ -1,4 +1,5 @@
 using System.IO;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -46,6 +47,12 @@ public class MenuTests : GameTest
     {
         Start(new { GolodenGillis = 250, HighScores = 30 });
         Assert.False(Find("Leaderboard").GetComponent<Button>().interactable);
+        // Two other accounts on the cloud's leaderboard.
+        var cloudFile = Path.Combine(Folder, "OnlineServices.json");
+        var cloud = JObject.Parse(File.ReadAllText(cloudFile));
+        ((JArray)cloud["Accounts"]).Add(JObject.FromObject(new { Id = "a", DisplayName = "Best", Stats = new { HighScore = 50 } }));
+        ((JArray)cloud["Accounts"]).Add(JObject.FromObject(new { Id = "b", DisplayName = "Last", Stats = new { HighScore = 5 } }));
+        File.WriteAllText(cloudFile, cloud.ToString());
 
         Start(new { GolodenGillis = 50, HighScores = 10, IsAndyUnlocked = true });
         Assert.Equal(250f, Data.GolodenGillis);
@@ -54,7 +61,9 @@ public class MenuTests : GameTest
         Assert.True((bool)Saved["IsAndyUnlocked"]);
         Click("Leaderboard");
         Assert.True(Active("LeaderboardPanel"));
-        Assert.Equal("Player1", OnlineServices.Leaderboard[0].DisplayName);
+        Assert.Equal(new[] { "Best", "Player1", "Last", "-" }, new[] { Shown("Name1"), Shown("Name2"), Shown("Name3"), Shown("Name4") });
+        Assert.Equal(new[] { "50", "5", "-" }, new[] { Shown("Score1"), Shown("Score3"), Shown("Score4") });
+        Assert.Equal(new[] { "2", "Player1", Shown("Score2") }, new[] { Shown("MyRank"), Shown("MyName"), Shown("MyScore") });
     }
 
     [Fact]

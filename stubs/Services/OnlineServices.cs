@@ -10,10 +10,9 @@ using UnityEngine;
 
 public static class OnlineServices
 {
-    /// <summary>One row of the last leaderboard loaded (Position counts from 0, as PlayFab's does).</summary>
+    /// <summary>One row of a leaderboard answer.</summary>
     public class LeaderboardEntry
     {
-        public int Position;
         public string DisplayName;
         public int StatValue;
     }
@@ -34,9 +33,6 @@ public static class OnlineServices
 
     public static bool IsLogin { get; private set; }
 
-    /// <summary>The rows of the last GetLeaderboard answer, best first.</summary>
-    public static List<LeaderboardEntry> Leaderboard { get; private set; } = new List<LeaderboardEntry>();
-
     /// <summary>The signed-in account's display name; null when not signed in.</summary>
     internal static string DisplayName { get; private set; }
 
@@ -46,7 +42,6 @@ public static class OnlineServices
         {
             IsLogin = false;
             DisplayName = null;
-            Leaderboard = new List<LeaderboardEntry>();
         };
     }
 
@@ -153,29 +148,23 @@ public static class OnlineServices
         });
     }
 
-    /// <summary>Every account's value of the stat, best first, into Leaderboard.</summary>
+    /// <summary>Every account's value of the stat, best first, into the scene's leaderboard views.</summary>
     public static void GetLeaderboard(string statName)
     {
         ServiceRunner.Later(events =>
         {
             AccountFile file = Load();
-            Leaderboard = new List<LeaderboardEntry>();
             if (SignedIn(file) == null)
             {
                 events.OnLeaderboardFailedToLoadEvent.Invoke();
                 return;
             }
-            foreach (Account account in file.Accounts.Where(a => a.Stats.ContainsKey(statName))
-                .OrderByDescending(a => a.Stats[statName]))
-            {
-                Leaderboard.Add(new LeaderboardEntry
-                {
-                    Position = Leaderboard.Count,
-                    DisplayName = account.DisplayName,
-                    StatValue = account.Stats[statName]
-                });
-            }
-            if (Leaderboard.Count == 0)
+            List<LeaderboardEntry> leaderboard = file.Accounts.Where(a => a.Stats.ContainsKey(statName))
+                .OrderByDescending(a => a.Stats[statName])
+                .Select(a => new LeaderboardEntry { DisplayName = a.DisplayName, StatValue = a.Stats[statName] })
+                .ToList();
+            LeaderboardView.ShowAll(leaderboard);
+            if (leaderboard.Count == 0)
             {
                 events.OnLeaderboardEmptyEvent.Invoke();
                 return;

@@ -113,6 +113,11 @@ namespace UnityEngine
             return FindActive(typeof(T)).Cast<T>().ToArray();
         }
 
+        public static T[] FindObjectsOfType<T>(bool includeInactive) where T : Object
+        {
+            return FindActive(typeof(T), includeInactive).Cast<T>().ToArray();
+        }
+
         public static Object[] FindObjectsOfType(Type type)
         {
             List<Object> found = FindActive(type).ToList();
@@ -124,11 +129,11 @@ namespace UnityEngine
             return (Object[])result;
         }
 
-        private static IEnumerable<Object> FindActive(Type type)
+        private static IEnumerable<Object> FindActive(Type type, bool includeInactive = false)
         {
             foreach (GameObject go in EngineHost.AllObjects.ToList())
             {
-                if (!go || !go.activeInHierarchy)
+                if (!go || !(includeInactive || go.activeInHierarchy))
                 {
                     continue;
                 }
