@@ -268,15 +268,19 @@ public static class MainMenuScene
         UnityAction[] choose = { ui.Arcade, ui.Time, ui.Hit, ui.Points, ui.SingleWicket };
         // The lock names UnlockMode compares; Arcade is never locked.
         string[] lockNames = { null, "Time", "Target", "Point", "SingleWicket" };
+        ui.ModeLocks = new GameObject[lockNames.Length - 1];
+        ui.LockedModeButtons = new Button[lockNames.Length - 1];
         for (int i = 0; i < ModeNames.Length; i++)
         {
             var page = ui.Tabs[2].pages[i].transform;
             MakeText(ModeNames[i] + "Title", page, ModeNames[i]);
-            MakeButton(ModeNames[i], page, null, Calls(ui.ClickSound, choose[i]));
+            var choice = MakeButton(ModeNames[i], page, null, Calls(ui.ClickSound, choose[i]));
             if (lockNames[i] != null)
             {
                 var mode = lockNames[i];
-                MakeButton("Unlock" + ModeNames[i], page, null, Calls(ui.ClickSound, () => ui.UnlockModeEvent(mode)));
+                // The lock covers the mode's button.
+                ui.LockedModeButtons[i - 1] = choice;
+                ui.ModeLocks[i - 1] = MakeButton("Unlock" + ModeNames[i], page, null, Calls(ui.ClickSound, () => ui.UnlockModeEvent(mode))).gameObject;
             }
         }
         ui.NextBtn = MakeButton("NextMode", panel, null, Calls(ui.ClickSound, ui.NextModeAction));

@@ -88,6 +88,12 @@ public class UIEventManager : BroadcasterAndReciever
 
     public GameObject SelectionModePanel;
     public Button NextBtn, PreviousBtn;
+    /// <summary>
+    /// The mode pages' locks and the mode buttons they cover, in the order Time, Target, Point,
+    /// SingleWicket.
+    /// </summary>
+    public GameObject[] ModeLocks;
+    public Button[] LockedModeButtons;
     
     public Transform Parent;
 
@@ -185,6 +191,9 @@ public class UIEventManager : BroadcasterAndReciever
         });
 
         GolodenGilliText.text = GameDataManager.Instance.Gamedata.GolodenGillis.ToString();
+
+        ShowModeLocks();
+        EventSys.OnModeUnlock.AddListener((mode) => ShowModeLocks());
 
         // Coin packs add 200, 500 or 1000 Golden Gillis; "com_removeads" only sets the flag. Any
         // other id still refreshes the label and sends the game data.
@@ -1045,6 +1054,9 @@ public class UIEventManager : BroadcasterAndReciever
     public void UnlockModeEvent(string mode)
     {
         Singleton.WantToUnlockMode = mode;
+        int temprate = mode == "SingleWicket" ? 200 : 500;
+        Pricetext.text = "Use " + temprate + " Golden Gillis To Unlock";
+        ModeBuyButton.transform.GetChild(0).GetComponent<Text>().text = "Use " + temprate + " Coins";
         BuyButton.gameObject.SetActive(false);
         ModeBuyButton.SetActive(true);
         ConfimationPanel.SetActive(true);
@@ -1361,6 +1373,20 @@ public class UIEventManager : BroadcasterAndReciever
         else
         {
             ShowAlert("You Do Not Have Enough Coins.");
+        }
+    }
+
+    /// <summary>
+    /// Shows each mode page's lock while its flag is false; the mode button under it can be chosen
+    /// once the lock is gone.
+    /// </summary>
+    void ShowModeLocks()
+    {
+        bool[] unlocked = { GameDataManager.Instance.Gamedata.IsTimeUnlocked, GameDataManager.Instance.Gamedata.IsTargetUnlocked, GameDataManager.Instance.Gamedata.IsPointUnlocked, GameDataManager.Instance.Gamedata.IsSingleWicketUnlocked };
+        for (int i = 0; i < ModeLocks.Length; i++)
+        {
+            ModeLocks[i].SetActive(!unlocked[i]);
+            LockedModeButtons[i].interactable = unlocked[i];
         }
     }
 

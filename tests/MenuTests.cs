@@ -178,22 +178,35 @@ public class MenuTests : GameTest
         Click("NextMode");
         Assert.True(Active("TimePage"));
         Assert.False(Active("ArcadePage"));
-        Click("Time");
-        Assert.Equal("Time", GameDataManager.Instance.GameSetting.ChallengeMode);
+        Assert.False(Host.Click("Time"));
+        Assert.Equal("Arcade", GameDataManager.Instance.GameSetting.ChallengeMode);
 
         Click("UnlockTime");
         Assert.True(Active("ModeBuyButton"));
         Assert.False(Active("BuyButton"));
+        Assert.Equal("Use 500 Golden Gillis To Unlock", Shown("PriceText"));
         Click("ModeBuyButton");
         Assert.True(Data.IsTimeUnlocked);
         Assert.True((bool)Saved["IsTimeUnlocked"]);
         Assert.Equal("100", Shown("GoldenGillis"));
+        Assert.False(Active("UnlockTime"));
+        Click("Time");
+        Assert.Equal("Time", GameDataManager.Instance.GameSetting.ChallengeMode);
 
         Click("NextMode", "NextMode", "NextMode");
         Assert.True(Active("SingleWicketPage"));
         Assert.False(Host.Click("NextMode"));
-        Click("PreviousMode");
+        Click("UnlockSingleWicket");
+        Assert.Equal("Use 200 Golden Gillis To Unlock", Shown("PriceText"));
+        Click("CloseConfirmation", "PreviousMode");
         Assert.True(Active("PointsPage"));
+        Assert.False(Host.Click("Points"));
+
+        // The next start shows the saved unlock.
+        Start();
+        Click("Modes", "NextMode");
+        Assert.False(Active("UnlockTime"));
+        Click("Time");
     }
 
     [Fact]
