@@ -108,12 +108,7 @@ namespace UnityEngine
             return FindActive(type).FirstOrDefault();
         }
 
-        public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            return FindActive(typeof(T)).Cast<T>().ToArray();
-        }
-
-        public static T[] FindObjectsOfType<T>(bool includeInactive) where T : Object
+        public static T[] FindObjectsOfType<T>(bool includeInactive = false) where T : Object
         {
             return FindActive(typeof(T), includeInactive).Cast<T>().ToArray();
         }
