@@ -42,7 +42,7 @@ public class CameraController : BroadcasterAndReciever
             Time.timeScale = 1;
             HitingGilli.transform.DOPause();
             // The view is reset only after a hit; the slider unlocks only once that 2-second turn
-            // back to zero finishes, so it cannot fight the tween.
+            // back to zero finishes, so it cannot fight the tween. After a miss it unlocks at once.
             if (_isSucessfullhit)
             {
                 CamEffect.transform.position = new Vector3(-28.06206f, 25.86739f, 114.0296f);
@@ -50,6 +50,10 @@ public class CameraController : BroadcasterAndReciever
                 {
                     CamSlider.interactable=true;
                 });
+            }
+            else
+            {
+                CamSlider.interactable = true;
             }
          
             MainCam.transform.Find("MainCamera").gameObject.SetActive(true);

@@ -43,7 +43,7 @@ public class DandaAnimation : MonoBehaviour
 	{
 		// With -1 loops and Incremental, the rotation never ends, and each 0.2s step adds one
 		// point, so 3 seconds of flight scores 15.
-		Danda.transform.DOLocalRotate (new Vector3 (270, Danda.transform.rotation.y, Danda.transform.rotation.z), 0.2f).SetLoops (-1, LoopType.Incremental).OnStepComplete (() => {
+		Danda.transform.DOLocalRotate (new Vector3 (270, Danda.transform.localEulerAngles.y, Danda.transform.localEulerAngles.z), 0.2f).SetLoops (-1, LoopType.Incremental).OnStepComplete (() => {
 			GameManager.Instance.Score++;
 			GameManager.Instance.ScoreText.text = GameManager.Instance.Score.ToString ();
 			GameManager.Instance.ScoreUp.transform.DOScale (1.1f, 0f);

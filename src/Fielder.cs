@@ -79,6 +79,9 @@ public class Fielder : BroadcasterAndReciever, IFielder
 
     Vector3 _endPos;
 
+    // Where the stick starts each turn; every throw's end point is taken from here.
+    Vector3 _gilliStartPos;
+
     float _trajectoryHeight;
 
     private void Awake()
@@ -109,7 +112,7 @@ public class Fielder : BroadcasterAndReciever, IFielder
     {
         // Starting distance to the stick; tiers 2 to 4 start running once within a third of it,
         // e.g. 30 units gives 10.
-        _distance = (transform.localPosition - _gili.position).magnitude;
+        _distance = (transform.position - _gili.position).magnitude;
 
         base.Start();
 
@@ -123,6 +126,8 @@ public class Fielder : BroadcasterAndReciever, IFielder
         _lookAt = _gili;
 
         _endPos = _gili.transform.position;
+
+        _gilliStartPos = _endPos;
 
         FielderGilli.SetActive(false);
 
@@ -636,6 +641,8 @@ public class Fielder : BroadcasterAndReciever, IFielder
 
     void MakeDecision()
     {
+        _endPos = _gilliStartPos;
+
         if (Direction == Directions.Extra)
         {
             // Random.Range(0, 100) gives 0 to 99, so 36 in 100 throws keep the end point; the rest

@@ -27,8 +27,8 @@ public class GameDataManager : MonoBehaviour
     public int ShowAd = 0;
 
     /// <summary>
-    /// Only the first instance survives scene loads. A duplicate is destroyed only at frame end, so
-    /// it still runs the populate calls and rebuilds the shared static lookups from its own arrays.
+    /// Only the first instance survives scene loads. A duplicate is destroyed at frame end and
+    /// leaves the shared static lookups to the first.
     /// </summary>
     void Awake()
     {
@@ -40,6 +40,7 @@ public class GameDataManager : MonoBehaviour
         else
         {
             DestroyObject(gameObject);
+            return;
         }
 
         PopulateCharacters();

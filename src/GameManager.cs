@@ -679,6 +679,8 @@ public class GameManager : BroadcasterAndReciever
     }
     private void LoadLevelAfterTutorial()
     {
+        // Leaving the tutorial turns tutorial mode off, as StartGame does.
+        GameDataManager.Instance.Gamedata.ActivateTutorial = false;
         // LevelLoaded maps to a scene: 0 is MainMenu, 1 is village, 2 is Stadium. Any other value
         // loads nothing.
         if (Singleton.Instance.LevelLoaded==0)
@@ -734,7 +736,7 @@ public class GameManager : BroadcasterAndReciever
     }
     public void SetAnimatorForFielder(Animator fielder)
     {
-        int randFielder = UnityEngine.Random.Range(0, Fielders.Count - 1);
+        int randFielder = UnityEngine.Random.Range(0, Fielders.Count);
        fielder.runtimeAnimatorController=(Fielders[randFielder].GetComponent<Animator>().runtimeAnimatorController);
     }
     public void BlinkGilli()
@@ -785,11 +787,11 @@ public class GameManager : BroadcasterAndReciever
         for (int i = 0; i < Fielders.Count; i++)
         {
             var temp = Fielders[i].gameObject.GetComponent<Fielder>();
+            temp.isNearest = false;
             float distance1 = (temp.transform.position - gilli.transform.position).magnitude;
             float distance2 = (_runningFielder.transform.position - gilli.transform.position).magnitude;
             if (distance1 < distance2)
             {
-                temp.isNearest = false;
                 _runningFielder = temp;
             }
         }

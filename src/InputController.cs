@@ -189,6 +189,7 @@ public class InputController : BroadcasterAndReciever {
 		}
 		if(Input.GetTouch(0).phase == TouchPhase.Began)
 		{
+            _isBegan = false;
             // Touches starting in the top 12 percent of the screen are ignored. For a 1920 pixel
             // screen, integer division gives 19 * 12 = 228, so y must be below 1692.
             if (Input.GetTouch(0).position.y < Screen.height - (Screen.height / 100) * 12)
@@ -300,6 +301,7 @@ public class InputController : BroadcasterAndReciever {
 		
 		if(Input.GetMouseButtonDown(0))
         {
+            _isBegan = false;
             if (Input.mousePosition.y < Screen.height - (Screen.height / 100) * 12)
             {
                 _isBegan = true;

@@ -108,6 +108,7 @@ public class PlayFabManager : BroadcasterAndRecieverSingletonPersistent<PlayFabM
                 GameDataManager.Instance.Gamedata.IsFlag = retrievedData.IsFlag;
                 GameDataManager.Instance.Gamedata.SimpleBlue = retrievedData.SimpleBlue;
                 GameDataManager.Instance.Gamedata.IsCoolGlow = retrievedData.IsCoolGlow;
+                GameDataManager.Instance.Gamedata.IsSimpleCulture = retrievedData.IsSimpleCulture;
 
 
                 GameDataManager.Instance.Gamedata.IsTimeUnlocked = retrievedData.IsTimeUnlocked;
@@ -153,6 +154,11 @@ public class PlayFabManager : BroadcasterAndRecieverSingletonPersistent<PlayFabM
                 if (GameDataManager.Instance.Gamedata.IsCoolGlow)
                 {
                     GameDataManager.SticksData[Singleton.Sticks.CoolGlow.ToString()].UnlockedStatus = true;
+                }
+
+                if (GameDataManager.Instance.Gamedata.IsSimpleCulture)
+                {
+                    GameDataManager.SticksData[Singleton.Sticks.Culture.ToString()].UnlockedStatus = true;
                 }
 
                 if (GameDataManager.Instance.Gamedata.IsFire)
@@ -465,7 +471,6 @@ public class PlayFabManager : BroadcasterAndRecieverSingletonPersistent<PlayFabM
                     GameDataManager.SticksData[Singleton.Sticks.Saber.ToString()].UnlockedStatus = true;
             }
 
-            // This stick is merged from the cloud but not restored in Start.
             if (cloudData.IsSimpleCulture)
             {
                 GameDataManager.Instance.Gamedata.IsSimpleCulture = true;

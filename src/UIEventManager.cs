@@ -1218,13 +1218,15 @@ public class UIEventManager : BroadcasterAndReciever
     }
 
     /// <summary>
-    /// Opens the mode tab at page 0. The page index is not reset, and the Next and Previous buttons
-    /// keep their last interactable state.
+    /// Opens the mode tab at page 0, with Previous off and Next on as on that page.
     /// </summary>
     public void SelectionMode()
     {
         SelectionModePanel.SetActive(true);
         _count = 2;
+        Tabs[_count].currentPage = 0;
+        PreviousBtn.interactable = false;
+        NextBtn.interactable = true;
         for (int _iter = 0; _iter < Tabs[_count].pages.Length; _iter++)
         {
             

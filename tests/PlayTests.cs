@@ -80,6 +80,13 @@ public class PlayTests : GameTest
         Assert.InRange(GilliAt.z, 120f, 145f);
         Assert.Equal(3, Tries);
         Assert.Equal("Village", Scene);
+
+        // Every throw aims at the same return point: the stick's start or 7 short of it.
+        Host.Wait(2);
+        Turn(Mid);
+        Assert.True(WaitFor(() => GilliAt.z < 0, 8));
+        Assert.True(WaitFor(() => GilliAt.z > 100 && GilliAt.y < -11, 10));
+        Assert.InRange(GilliAt.z, 132.9f, 140.1f);
     }
 
     [Fact]
@@ -220,6 +227,7 @@ public class PlayTests : GameTest
         Click("btnSkip");
         Host.Wait(0.2f);
         Assert.Equal("MainMenu", Scene);
+        Assert.False(Data.ActivateTutorial);
     }
 
     [Fact]
@@ -279,6 +287,11 @@ public class PlayTests : GameTest
         Assert.False(Active("SecondaryCam"));
         Host.Wait(2.1f);
         Assert.True(Vector3.Distance(home, camera.position) < 0.01f);
+
+        // After a miss the view can be turned again.
+        Tap();
+        Host.Wait(5);
+        Assert.True(Host.Slide("CamSlider", -150));
     }
 
     [Theory]
