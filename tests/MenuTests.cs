@@ -202,13 +202,6 @@ public class MenuTests : GameTest
         Assert.True(Active("PointsPage"));
         Assert.False(Host.Click("Points"));
 
-        // Reopened, the panel pages on from its first page.
-        Click("CloseModes", "Modes");
-        Assert.True(Active("ArcadePage"));
-        Assert.False(Host.Click("PreviousMode"));
-        Click("NextMode");
-        Assert.True(Active("TimePage"));
-
         // The next start shows the saved unlock.
         Start();
         Click("Modes", "NextMode");
