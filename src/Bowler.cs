@@ -43,13 +43,13 @@ public class Bowler : BroadcasterAndReciever
 
         // A hit stops the pending bowl and flight, so no miss and no automatic next turn follow.
         EventSys.OnSuccessfullHit.AddListener(() => { StopAllCoroutines(); });
-        EventSys.OnRewardedAdSucessfull.AddListener((() =>
+        EventSys.OnRewardedAdSucessfull.AddListener(() =>
         {
             if (GameDataManager.Instance.GameSetting.ChallengeMode == Singleton.Mode.SingleWicket.ToString())
             {
                 StartCoroutine(Bowl());
             }
-        }));
+        });
 
         EventSys.OnGameOver.AddListener(() => { StopAllCoroutines(); });
 

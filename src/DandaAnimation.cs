@@ -68,7 +68,7 @@ public class DandaAnimation : MonoBehaviour
 
 	void Update ()
 	{
-		MainCam.transform.position = new Vector3 (transform.position.x, transform.position.y, transform.position.z) + _distance;
+		MainCam.transform.position = transform.position + _distance;
 		SetDandaRotation ();
 	}
 

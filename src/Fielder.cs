@@ -19,7 +19,7 @@ public class Fielder : BroadcasterAndReciever, IFielder
     private Rigidbody _rigidBody;
 
     [Header("Default Player Pos")]
-    public new Vector3 PlayerPos;
+    public Vector3 PlayerPos;
 
     public float Speed;
 

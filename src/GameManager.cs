@@ -737,7 +737,7 @@ public class GameManager : BroadcasterAndReciever
     public void SetAnimatorForFielder(Animator fielder)
     {
         int randFielder = UnityEngine.Random.Range(0, Fielders.Count);
-       fielder.runtimeAnimatorController=(Fielders[randFielder].GetComponent<Animator>().runtimeAnimatorController);
+       fielder.runtimeAnimatorController=Fielders[randFielder].GetComponent<Animator>().runtimeAnimatorController;
     }
     public void BlinkGilli()
     {

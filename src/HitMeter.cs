@@ -112,7 +112,7 @@ public class HitMeter : BroadcasterAndReciever {
         MainCamera.transform.DOMove(new Vector3(-28.06206f, 24.3f, 111.1f), 0.2f).OnComplete(() =>{
             UnitySingleton<TempSoundManager>.Instance.PlaySlowMotionSound();
             GilliTransform.transform.DORotate(Vector3.forward*-30,0.1f).SetLoops(-1,LoopType.Yoyo).SetEase(Ease.Linear);
-            DOTween.timeScale = (1);
+            DOTween.timeScale = 1;
             Time.timeScale = 0.3f;
 
             // A peg that already touched ground cannot be struck.

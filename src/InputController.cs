@@ -399,9 +399,7 @@ public class InputController : BroadcasterAndReciever {
 		
 		Vector3 angle = _startPosition - _endPosition;
 
-		float val = Mathf.Atan2 (angle.y, angle.x) * Mathf.Rad2Deg;
-
-		return val;
+		return Mathf.Atan2 (angle.y, angle.x) * Mathf.Rad2Deg;
 	}
 	/// <summary>
 	/// Length in viewport units scaled by 50, so a swipe across the full screen height gives about

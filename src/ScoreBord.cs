@@ -52,7 +52,7 @@ public class ScoreBord : BroadcasterAndReciever
     void Update()
     {
 
-            score.text = "Score: " + (GameManager.Instance).Score.ToString();
+            score.text = "Score: " + GameManager.Instance.Score.ToString();
 
     }
 }

@@ -1210,7 +1210,7 @@ public class UIEventManager : BroadcasterAndReciever
     private void SetWatchVideoCounter(bool toggle)
     {
         // Every CountVideo entry must be assigned; a missing one throws here and stops Start.
-        foreach (var VARIABLE in (CountVideo))
+        foreach (var VARIABLE in CountVideo)
         {
             VARIABLE.SetActive(toggle);
 
@@ -1399,7 +1399,6 @@ public class UIEventManager : BroadcasterAndReciever
     
     public void RateUs()
     {
-        string packageName = "https://play.google.com/store/apps/details?id=com.example.gilli.danda";
-        Application.OpenURL(packageName);
+        Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.gilli.danda");
     }
 }
