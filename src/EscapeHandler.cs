@@ -21,8 +21,7 @@ public class EscapeHandler : MonoBehaviour
     public GameObject QuitPanel;
     void Start()
     {
-        // -1 is SleepTimeout.NeverSleep, so the screen stays on during play.
-        Screen.sleepTimeout = -1;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
     }
 

@@ -686,9 +686,6 @@ public class Fielder : BroadcasterAndReciever, IFielder
     {
         Vector3 v = transform.position - _endPos;
 
-        // 57.2957795 converts radians to degrees.
-        float ang = Mathf.Atan(v.magnitude) * 57.2957795f;
-
-        return ang;
+        return Mathf.Atan(v.magnitude) * Mathf.Rad2Deg;
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Camera and UnityEngine.Screen: a fixed 1920 x 1080 screen; Camera.main is the
+// Stand-in for UnityEngine.Camera, UnityEngine.Screen and SleepTimeout: a fixed 1920 x 1080 screen; Camera.main is the
 // first active, enabled camera whose GameObject is tagged "MainCamera". Nothing is rendered.
 namespace UnityEngine
 {
@@ -9,6 +9,11 @@ namespace UnityEngine
         public static int height => 1080;
 
         public static int sleepTimeout { get; set; } = -2;
+    }
+
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
     }
 
     public class Camera : Behaviour
