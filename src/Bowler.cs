@@ -92,10 +92,10 @@ public class Bowler : BroadcasterAndReciever
     IEnumerator Move_Routine(Vector3 from, Vector3 to)
     {
         Gilli.transform.parent = null;
-        Vector3 currentPos = transform.position - _endPos;
+        Vector3 distance = transform.position - _endPos;
         // The arc peaks at a third of the bowler-to-target distance, e.g. 30 units away gives a
         // 10-unit peak.
-        _trajectoryHeight = currentPos.magnitude / 3f;
+        _trajectoryHeight = distance.magnitude / 3f;
 
         float speed = 0.1f;
         float t = 0;

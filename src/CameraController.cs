@@ -87,8 +87,8 @@ public class CameraController : BroadcasterAndReciever
             if (GameDataManager.Instance.Gamedata.ISDandaAnimPlayed) {
                 // Range with int bounds excludes the upper bound, so this gives 1 or 2, picking
                 // one of two side views evenly.
-                int RndnmNo = UnityEngine.Random.Range(1, 3);
-                if (RndnmNo==1)
+                int randomView = UnityEngine.Random.Range(1, 3);
+                if (randomView==1)
                 {
                     // Zero duration makes the turn happen at once.
                     CamEffect.transform.DORotate(new Vector3(0, -38.258f, 0), 0);

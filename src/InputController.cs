@@ -397,9 +397,9 @@ public class InputController : BroadcasterAndReciever {
 	{
 
 		
-		Vector3 angle = _startPosition - _endPosition;
+		Vector3 direction = _startPosition - _endPosition;
 
-		return Mathf.Atan2 (angle.y, angle.x) * Mathf.Rad2Deg;
+		return Mathf.Atan2 (direction.y, direction.x) * Mathf.Rad2Deg;
 	}
 	/// <summary>
 	/// Length in viewport units scaled by 50, so a swipe across the full screen height gives about

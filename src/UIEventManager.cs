@@ -27,7 +27,7 @@ public class UIEventManager : BroadcasterAndReciever
     /// drives ground data, 2 is the mode tab. SetCharacterData resets it to 0 and SetStickData to 1
     /// as a side effect.
     /// </summary>
-    private int _count;
+    private int _tabIndex;
     public Tab[] Tabs;
     #region PlayerPanel
 
@@ -157,7 +157,7 @@ public class UIEventManager : BroadcasterAndReciever
             Singleton.Instance.IsAdShown = false;
         }
 
-        // HideInactiveCharacters below reads Tabs[_count], so the base class's Start runs first.
+        // HideInactiveCharacters below reads Tabs[_tabIndex], so the base class's Start runs first.
         base.Start();
 
         HideInactiveCharacters();
@@ -326,35 +326,35 @@ public class UIEventManager : BroadcasterAndReciever
     /// </summary>
     public void NextAction()
     {
-        if (Tabs[_count].currentPage < Tabs[_count].pages.Length - 1)
+        if (Tabs[_tabIndex].currentPage < Tabs[_tabIndex].pages.Length - 1)
         {
-            Tabs[_count].currentPage++;
+            Tabs[_tabIndex].currentPage++;
             
             HideInactiveCharacters();
-            Tabs[_count].pages[Tabs[_count].currentPage].SetActive(true);
+            Tabs[_tabIndex].pages[Tabs[_tabIndex].currentPage].SetActive(true);
             // The page GameObject name, with its first letter capitalised, is the key into the
             // data dictionaries. For example, "maria" becomes "Maria". A single-letter name gives
             // that letter in upper case; an empty name throws from First().
-            Character = Tabs[_count].pages[Tabs[_count].currentPage].name;
+            Character = Tabs[_tabIndex].pages[Tabs[_tabIndex].currentPage].name;
             Character = Character.First().ToString().ToUpper() + Character.Substring(1);
-            // SetCharacterData resets _count to 0, so the _count == 1 check below only passes if
+            // SetCharacterData resets _tabIndex to 0, so the _tabIndex == 1 check below only passes if
             // the call throws first. Keep this ordering in mind when moving these calls.
             SetCharacterData(Character);
 
-            if (_count == 1)
+            if (_tabIndex == 1)
             {
                 SetGroundData(Character);
             }
         }
         else
         {
-            ActivateTab(_count, false);
+            ActivateTab(_tabIndex, false);
         }
     }
 
     private void HideInactiveCharacters()
     {
-        foreach (var page in Tabs[_count].pages)
+        foreach (var page in Tabs[_tabIndex].pages)
         {
             page.SetActive(false);
         }
@@ -365,24 +365,24 @@ public class UIEventManager : BroadcasterAndReciever
     /// </summary>
     public void PreviousAction()
     {
-        if (Tabs[_count].currentPage > 0)
+        if (Tabs[_tabIndex].currentPage > 0)
         {
-            Tabs[_count].currentPage--;
+            Tabs[_tabIndex].currentPage--;
             
             HideInactiveCharacters();
-            Tabs[_count].pages[Tabs[_count].currentPage].SetActive(true);
-            Character = Tabs[_count].pages[Tabs[_count].currentPage].name;
+            Tabs[_tabIndex].pages[Tabs[_tabIndex].currentPage].SetActive(true);
+            Character = Tabs[_tabIndex].pages[Tabs[_tabIndex].currentPage].name;
             Character = Character.First().ToString().ToUpper() + Character.Substring(1);
             SetCharacterData(Character);
 
-            if (_count == 1)
+            if (_tabIndex == 1)
             {
                 SetGroundData(Character);
             }
         }
         else
         {
-            ActivateTab(_count, true);
+            ActivateTab(_tabIndex, true);
         }
     }
 
@@ -402,19 +402,19 @@ public class UIEventManager : BroadcasterAndReciever
             n = 0;
         }
 
-        _count = n;
+        _tabIndex = n;
         int l = 0;
         if (backward)
         {
-            l = Tabs[_count].pages.Length - 1;
+            l = Tabs[_tabIndex].pages.Length - 1;
         }
         HideInactiveCharacters();
-        Tabs[_count].pages[l].SetActive(true);
-        Tabs[_count].currentPage = l;
-        Character = Tabs[_count].pages[l].name;
+        Tabs[_tabIndex].pages[l].SetActive(true);
+        Tabs[_tabIndex].currentPage = l;
+        Character = Tabs[_tabIndex].pages[l].name;
         Character = Character.First().ToString().ToUpper() + Character.Substring(1);
         SetCharacterData(Character);
-        if (_count == 1)
+        if (_tabIndex == 1)
         {
             SetGroundData(Character);
         }
@@ -443,8 +443,8 @@ public class UIEventManager : BroadcasterAndReciever
     /// </summary>
     private void SetCharacterData(string Name)
     {
-        // Forces the character tab, so a caller's _count is overwritten.
-        _count = 0;
+        // Forces the character tab, so a caller's _tabIndex is overwritten.
+        _tabIndex = 0;
         if (Name == null)
         {
             throw new System.ArgumentNullException("Name");
@@ -454,15 +454,15 @@ public class UIEventManager : BroadcasterAndReciever
 
 
         //Turn on the particular character
-        for (int _iter = 0; _iter < Tabs[_count].pages.Length; _iter++)
+        for (int _iter = 0; _iter < Tabs[_tabIndex].pages.Length; _iter++)
         {
-            if (Tabs[_count].pages[_iter].name == Name)
+            if (Tabs[_tabIndex].pages[_iter].name == Name)
             {
-                Tabs[_count].pages[_iter].SetActive(true);
+                Tabs[_tabIndex].pages[_iter].SetActive(true);
             }
             else
             {
-                Tabs[_count].pages[_iter].SetActive(false);
+                Tabs[_tabIndex].pages[_iter].SetActive(false);
             }
         }
 
@@ -476,22 +476,22 @@ public class UIEventManager : BroadcasterAndReciever
     /// </summary>
     private void SetStickData(string Name)
     {
-        _count = 1;
+        _tabIndex = 1;
         if (Name == null)
         {
             throw new System.ArgumentNullException("Name");
         }
 
         DandaData cd = GetStickData(Name);
-        for (int _iter = 0; _iter < Tabs[_count].pages.Length; _iter++)
+        for (int _iter = 0; _iter < Tabs[_tabIndex].pages.Length; _iter++)
         {
-            if (Tabs[_count].pages[_iter].name == Name)
+            if (Tabs[_tabIndex].pages[_iter].name == Name)
             {
-                Tabs[_count].pages[_iter].SetActive(true);
+                Tabs[_tabIndex].pages[_iter].SetActive(true);
             }
             else
             {
-                Tabs[_count].pages[_iter].SetActive(false);
+                Tabs[_tabIndex].pages[_iter].SetActive(false);
             }
         }
 
@@ -500,7 +500,7 @@ public class UIEventManager : BroadcasterAndReciever
     }
 
     /// <summary>
-    /// Does not touch _count or any page, only the ground stats and ActiveEnvironment; an unknown
+    /// Does not touch _tabIndex or any page, only the ground stats and ActiveEnvironment; an unknown
     /// name stores null.
     /// </summary>
     private void SetGroundData(string Name)
@@ -682,10 +682,10 @@ public class UIEventManager : BroadcasterAndReciever
     /// </summary>
     public void UnlockStick()
     {
-        int temprate = GameDataManager.ActiveStickData.CoinsRequiredToUnlock;
-        if (Singleton.Instance.CheckCoinsStatus(temprate))
+        int price = GameDataManager.ActiveStickData.CoinsRequiredToUnlock;
+        if (Singleton.Instance.CheckCoinsStatus(price))
         {
-            Singleton.Instance.DeductCoins(temprate);
+            Singleton.Instance.DeductCoins(price);
             GameDataManager.ActiveStickData.UnlockedStatus = true;
             // Redrawing with the new status selects the stick and writes LastTimeSelectedStick
             // before the save below.
@@ -705,10 +705,10 @@ public class UIEventManager : BroadcasterAndReciever
 
     public void UnlockCharacter()
     {
-        int temprate = GameDataManager.ActiveCharacterData.CoinsRequiredToUnlock;
-        if (Singleton.Instance.CheckCoinsStatus(temprate))
+        int price = GameDataManager.ActiveCharacterData.CoinsRequiredToUnlock;
+        if (Singleton.Instance.CheckCoinsStatus(price))
         {
-            Singleton.Instance.DeductCoins(temprate);
+            Singleton.Instance.DeductCoins(price);
             GameDataManager.ActiveCharacterData.UnlockedStatus = true;
             // Redrawing selects the new character and already saves; the save below runs again
             // after OnCharacterUnlock.
@@ -733,10 +733,10 @@ public class UIEventManager : BroadcasterAndReciever
     public void UnlockEnvironment()
     {
         Debug.Log(GameDataManager.ActiveEnvironment);
-        int temprate = GameDataManager.ActiveEnvironment.Price;
-        if (Singleton.Instance.CheckCoinsStatus(temprate))
+        int price = GameDataManager.ActiveEnvironment.Price;
+        if (Singleton.Instance.CheckCoinsStatus(price))
         {
-            Singleton.Instance.DeductCoins(temprate);
+            Singleton.Instance.DeductCoins(price);
             EventSys.OnChangeInCoins.Invoke();
             GameDataManager.ActiveEnvironment.UnlockStatus = true;
             SetEnvironmentStatsOnScreen(GameDataManager.ActiveEnvironment);
@@ -812,19 +812,19 @@ public class UIEventManager : BroadcasterAndReciever
     }
 
     /// <summary>
-    /// Sets _count before ActivateTab so the character tab opens at its first page.
+    /// Sets _tabIndex before ActivateTab so the character tab opens at its first page.
     /// </summary>
     public void Player()
     {
-        _count = 0;
-        ActivateTab(_count, false);
+        _tabIndex = 0;
+        ActivateTab(_tabIndex, false);
         PlayerPanel.SetActive(true);
     }
 
     public void Environment()
     {
-        _count = 1;
-        ActivateTab(_count, false);
+        _tabIndex = 1;
+        ActivateTab(_tabIndex, false);
         PlayerPanel.SetActive(false);
     }
 
@@ -1054,9 +1054,9 @@ public class UIEventManager : BroadcasterAndReciever
     public void UnlockModeEvent(string mode)
     {
         Singleton.WantToUnlockMode = mode;
-        int temprate = mode == "SingleWicket" ? 200 : 500;
-        Pricetext.text = "Use " + temprate + " Golden Gillis To Unlock";
-        ModeBuyButton.transform.GetChild(0).GetComponent<Text>().text = "Use " + temprate + " Coins";
+        int price = mode == "SingleWicket" ? 200 : 500;
+        Pricetext.text = "Use " + price + " Golden Gillis To Unlock";
+        ModeBuyButton.transform.GetChild(0).GetComponent<Text>().text = "Use " + price + " Coins";
         BuyButton.gameObject.SetActive(false);
         ModeBuyButton.SetActive(true);
         ConfimationPanel.SetActive(true);
@@ -1077,8 +1077,8 @@ public class UIEventManager : BroadcasterAndReciever
 	{
 		BuyButton.gameObject.SetActive (true);
 		ModeBuyButton.SetActive (false);
-		int temprate = GameDataManager.ActiveStickData.CoinsRequiredToUnlock;
-		BuyButton.gameObject.transform.GetChild(0).GetComponent<Text>().text = "Use " + temprate+" Coins";
+		int price = GameDataManager.ActiveStickData.CoinsRequiredToUnlock;
+		BuyButton.gameObject.transform.GetChild(0).GetComponent<Text>().text = "Use " + price+" Coins";
 		ConfimationPanel.SetActive(true);
 		BuyButton.onClick.RemoveAllListeners();
 		BuyButton.onClick.AddListener(ClickSound);
@@ -1210,9 +1210,9 @@ public class UIEventManager : BroadcasterAndReciever
     private void SetWatchVideoCounter(bool toggle)
     {
         // Every CountVideo entry must be assigned; a missing one throws here and stops Start.
-        foreach (var VARIABLE in CountVideo)
+        foreach (var counter in CountVideo)
         {
-            VARIABLE.SetActive(toggle);
+            counter.SetActive(toggle);
 
         }
     }
@@ -1223,17 +1223,17 @@ public class UIEventManager : BroadcasterAndReciever
     public void SelectionMode()
     {
         SelectionModePanel.SetActive(true);
-        _count = 2;
-        Tabs[_count].currentPage = 0;
+        _tabIndex = 2;
+        Tabs[_tabIndex].currentPage = 0;
         PreviousBtn.interactable = false;
         NextBtn.interactable = true;
-        for (int _iter = 0; _iter < Tabs[_count].pages.Length; _iter++)
+        for (int _iter = 0; _iter < Tabs[_tabIndex].pages.Length; _iter++)
         {
             
-                Tabs[_count].pages[_iter].SetActive(false);
+                Tabs[_tabIndex].pages[_iter].SetActive(false);
           
         }
-        Tabs[_count].pages[0].SetActive(true);
+        Tabs[_tabIndex].pages[0].SetActive(true);
     }
 
     /// <summary>
@@ -1329,19 +1329,19 @@ public class UIEventManager : BroadcasterAndReciever
     /// </summary>
     public void UnlockMode()
     {
-        int temprate = 0;
+        int price = 0;
         if (Singleton.WantToUnlockMode == "SingleWicket")
         {
-            temprate = 200;
+            price = 200;
         }
         else
         {
-            temprate = 500;
+            price = 500;
         }
 
-        if (Singleton.Instance.CheckCoinsStatus(temprate))
+        if (Singleton.Instance.CheckCoinsStatus(price))
         {
-            Singleton.Instance.DeductCoins(temprate);
+            Singleton.Instance.DeductCoins(price);
             // These names are compared as literals and differ from the Singleton.Mode names used
             // by the selectors above, such as "Point" against Points.
             if (Singleton.WantToUnlockMode == "Point")
