@@ -786,13 +786,13 @@ public class GameManager : BroadcasterAndReciever
         _runningFielder = Fielders[0].gameObject.GetComponent<Fielder>();
         for (int i = 0; i < Fielders.Count; i++)
         {
-            var temp = Fielders[i].gameObject.GetComponent<Fielder>();
-            temp.isNearest = false;
-            float distance1 = (temp.transform.position - gilli.transform.position).magnitude;
+            var fielder = Fielders[i].gameObject.GetComponent<Fielder>();
+            fielder.isNearest = false;
+            float distance1 = (fielder.transform.position - gilli.transform.position).magnitude;
             float distance2 = (_runningFielder.transform.position - gilli.transform.position).magnitude;
             if (distance1 < distance2)
             {
-                _runningFielder = temp;
+                _runningFielder = fielder;
             }
         }
         _runningFielder.isNearest = true;

@@ -403,15 +403,15 @@ public class UIEventManager : BroadcasterAndReciever
         }
 
         _tabIndex = n;
-        int l = 0;
+        int page = 0;
         if (backward)
         {
-            l = Tabs[_tabIndex].pages.Length - 1;
+            page = Tabs[_tabIndex].pages.Length - 1;
         }
         HideInactiveCharacters();
-        Tabs[_tabIndex].pages[l].SetActive(true);
-        Tabs[_tabIndex].currentPage = l;
-        Character = Tabs[_tabIndex].pages[l].name;
+        Tabs[_tabIndex].pages[page].SetActive(true);
+        Tabs[_tabIndex].currentPage = page;
+        Character = Tabs[_tabIndex].pages[page].name;
         Character = Character.First().ToString().ToUpper() + Character.Substring(1);
         SetCharacterData(Character);
         if (_tabIndex == 1)
